@@ -1,0 +1,11 @@
+using LitJson;
+using UnityEngine;
+
+public class JsonTool : ClassInstanceBase<JsonTool> {
+
+	public JsonTool()
+    {
+
+    }
+
+}

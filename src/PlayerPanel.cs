@@ -1,0 +1,9 @@
+using System.Collections; using System.Collections.Generic; using UnityEngine; using UnityEngine.UI; public class PlayerPanel : BasePanel  {    public Button closeBtn;    CanvasGroup canvasGroup;
+    void Awake()    {        Init();    }    void Init()    {        if (closeBtn != null)        {            closeBtn.onClick.AddListener(OnCloseBtn);        }        canvasGroup = GetComponent<CanvasGroup>();    }
+
+    /// <summary>
+    /// Pause keeps the panel visible but stops its clicks. Exit hides it with alpha 0 rather than
+    /// deactivating it.
+    /// </summary>
+    public override void OnEnter()    {        base.OnEnter();        if (canvasGroup != null)        {            canvasGroup.blocksRaycasts = true;            canvasGroup.alpha = 1f;        }    }    public override void OnPause()    {        base.OnPause();        if (canvasGroup != null)        {            canvasGroup.blocksRaycasts = false;        }    }    public override void OnResume()    {        base.OnResume();        if (canvasGroup != null)        {            canvasGroup.blocksRaycasts = true;            canvasGroup.alpha = 1f;        }    }    public override void OnExit()    {        base.OnExit();        if (canvasGroup != null)        {            canvasGroup.blocksRaycasts = false;            canvasGroup.alpha = 0f;        }    }    private void OnCloseBtn()    {        uiMng.PopPanel();    }
+    }
