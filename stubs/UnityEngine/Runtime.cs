@@ -76,11 +76,19 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Set(key, JsonValue.Create(value)); }
         public static int GetInt(string key, int defaultValue = 0)
         {
-            return Data[key] is JsonValue v && v.TryGetValue(out double d) ? (int)d : defaultValue;
+            double? d = Number(key);
+            return d.HasValue ? (int)d.Value : defaultValue;
         }
         public static float GetFloat(string key, float defaultValue = 0)
         {
-            return Data[key] is JsonValue v && v.TryGetValue(out double d) ? (float)d : defaultValue;
+            double? d = Number(key);
+            return d.HasValue ? (float)d.Value : defaultValue;
+        }
+        static double? Number(string key)
+        {
+            JsonNode n = Data[key];
+            if (n == null || n.GetValueKind() != JsonValueKind.Number) return null;
+            return double.Parse(n.ToJsonString(), System.Globalization.CultureInfo.InvariantCulture);
         }
         public static string GetString(string key, string defaultValue = "")
         {
