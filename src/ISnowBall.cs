@@ -1,5 +1,6 @@
 using Data;
 using UnityEngine;
+using UnityTools.Base;
 
 public class ISnowBall : MonoBehaviour
 {

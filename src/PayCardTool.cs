@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Data;
 using UnityEngine;
+using UnityTools.Base;
 
 public class PayCardTool : UnityInstanceBase<PayCardTool>
 {

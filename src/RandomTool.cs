@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityTools.Base;
 
 public class RandomTool : UnityInstanceBase<RandomTool>
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using DebugTool;
+using UnityTools.Base;
 
 public class SDKTool : UnityInstanceBase<SDKTool>
 {

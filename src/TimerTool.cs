@@ -2,6 +2,7 @@ using UnityEngine;
 using DebugTool;
 using System.Collections.Generic;
 using System;
+using UnityTools.Base;
 
 public class TimerTool : UnityInstanceBase<TimerTool>
 {

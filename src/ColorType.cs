@@ -1,0 +1,7 @@
+/// <summary>
+/// 提示文字颜色
+/// </summary>
+public enum ColorType
+{
+    White,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 玩家数据
+/// </summary>
+public class PlayerData
+{
+}
