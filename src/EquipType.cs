@@ -1,0 +1,8 @@
+/// <summary>
+/// 装备类型
+/// </summary>
+public enum EquipType
+{
+    Big,//大雪球
+    Bomb,//炸弹
+}
