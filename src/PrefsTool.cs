@@ -447,9 +447,7 @@ public class PrefsTool
     {
         // Stored as the text "1" or "0" so readers compare strings, not ints.
         int i = isAwardOver == true ? 1 : 0;
-        // The key does not include stageId, so every stage shares one flag and the last write
-        // wins.
-        string stageIsAwardName = string.Format("User" + userId.ToString() + "StageIsAward");
+        string stageIsAwardName = string.Format("User" + userId.ToString() + "StageIsAward" + stageId.ToString());
         PlayerPrefs.SetString(stageIsAwardName, i.ToString());
 
     }
@@ -459,8 +457,7 @@ public class PrefsTool
     /// </summary>
     public static string GetStageAwardId(int stageId, int userId = 1001)
     {
-        string stageIsAwardName = string.Format("User" + userId.ToString() + "StageIsAward");
-        // Reading creates the shared flag as "0" when it is missing.
+        string stageIsAwardName = string.Format("User" + userId.ToString() + "StageIsAward" + stageId.ToString());
         if (!PlayerPrefs.HasKey(stageIsAwardName))
         {
             PlayerPrefs.SetString(stageIsAwardName, "0");
@@ -482,8 +479,6 @@ public class PrefsTool
         //关掉
         for (int i = 1; i <= stageCount; i++)
         {
-            // Each call writes the same shared key, so after the loop there is one "0" flag for
-            // all stages.
             SetStageAwardId(i, false, userId);
         }
 
