@@ -1,0 +1,6 @@
+/// <summary>
+/// 商店系统
+/// </summary>
+public class StoreSystem
+{
+}
