@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices;
 using DebugTool;
 using UnityEngine;
+using UnityTools.Base;
 
 public class AdvertTool : UnityInstanceBase<AdvertTool>
 {
@@ -81,10 +82,20 @@ public class AdvertTool : UnityInstanceBase<AdvertTool>
 
     void BattleAdvertOver(bool boo)
     {
+        RelivePanel panel = uiMng.GetPanel<RelivePanel>(PanelType.RelivePanel);
+        panel.IsWatchOver(boo);
     }
 
     void MainAdvertOver(bool boo)
     {
+        if (boo)
+        {
+            AdvertGold();
+        }
+        else
+        {
+            MessageTool.ShowMessage("当前无法领取",ColorType.White,.5f,1f);
+        }
     }
 
     void AdvertGold()//广告元宝
@@ -119,6 +130,15 @@ public class AdvertTool : UnityInstanceBase<AdvertTool>
 
     void ScenesIsWatchOver(bool boo)
     {
+        switch (scenesMng.sceneType)
+        {
+            case SceneType.MainScene:
+                MainAdvertOver(boo);
+                break;
+            case SceneType.BattleScene:
+                BattleAdvertOver(boo);
+                break;
+        }
     }
 
     //播放广告

@@ -106,6 +106,7 @@ public class MainPanel : BasePanel {
             this.OnBtnClick(PanelType.StorePanel);
         });
         advertBtn.onClick.AddListener(AdvertClick);
+        watchOverBtn.onClick.AddListener(WatchOverClick);
         taskBtn.onClick.AddListener(()=> {
             this.OnBtnClick(PanelType.TaskPanel);
         });
