@@ -17,7 +17,6 @@ namespace DG.Tweening
         internal int loops = 1, loopsDone;
         internal Action<float> apply;
         internal TweenCallback onComplete;
-        internal bool killed;
     }
 
     public sealed class Tweener : Tween { }
@@ -50,7 +49,7 @@ namespace DG.Tweening
         {
             foreach (Tween t in tweens.ToArray())
             {
-                if (t.target == null || t.killed) { tweens.Remove(t); continue; }
+                if (t.target == null) { tweens.Remove(t); continue; }
                 t.elapsed += Time.deltaTime;
                 float p = t.duration <= 0 ? 1 : Mathf.Clamp01(t.elapsed / t.duration);
                 t.apply(p);

@@ -232,7 +232,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Fields(from.GetType()))
             {
-                if (f.IsNotSerialized || f.IsLiteral || f.IsInitOnly) continue;
+                if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsLiteral || f.IsInitOnly) continue;
                 bool engineSide = f.DeclaringType.Assembly == typeof(Engine).Assembly;
                 if (!engineSide && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                 if (f.FieldType.IsSubclassOf(typeof(Delegate))) continue;
@@ -433,23 +433,21 @@ namespace UnityEngine
         {
             GameObject go = t.gameObject;
             if (!go.activeInHierarchy || Alpha(t) <= 0.001f) return;
-            bool ui = go.GetComponent<UI.Graphic>() != null || go.GetComponent<UI.Selectable>() != null || go.GetComponent<CanvasGroup>() != null;
-            if (ui)
+            UI.Graphic graphic = go.GetComponent<UI.Graphic>();
+            UI.Selectable sel = go.GetComponent<UI.Selectable>();
+            StringBuilder line = new StringBuilder(new string(' ', depth * 2) + go.name);
+            if (graphic is UI.Text text && text.color.a > 0.001f && !string.IsNullOrEmpty(text.text)) line.Append(" \"" + text.text + "\"");
+            if (graphic is UI.Image img && img.color.a > 0.001f)
             {
-                StringBuilder line = new StringBuilder(new string(' ', depth * 2) + go.name);
-                UI.Text text = go.GetComponent<UI.Text>();
-                if (text != null && text.color.a > 0.001f && !string.IsNullOrEmpty(text.text)) line.Append(" \"" + text.text + "\"");
-                UI.Image img = go.GetComponent<UI.Image>();
-                if (img != null && img.sprite != null) line.Append(" [" + img.sprite.name + "]");
-                if (img != null && img.fillAmount < 1) line.Append(" fill " + img.fillAmount.ToString("0.00"));
-                UI.Toggle tg = go.GetComponent<UI.Toggle>();
-                if (tg != null) line.Append(tg.isOn ? " (on)" : " (off)");
-                UI.Selectable sel = go.GetComponent<UI.Selectable>();
-                if (sel != null && (!sel.interactable || Blocked(t))) line.Append(" (not clickable)");
-                sb.AppendLine(line.ToString());
-                depth++;
+                if (img.sprite != null) line.Append(" [" + img.sprite.name + "]");
+                if (img.fillAmount < 1) line.Append(" fill " + img.fillAmount.ToString("0.00"));
             }
-            foreach (Transform c in t.children.ToArray()) ShowUI(c, depth, sb);
+            if (sel is UI.Toggle tg) line.Append(tg.isOn ? " (on)" : " (off)");
+            if (sel != null && (!sel.interactable || Blocked(t))) line.Append(" (not clickable)");
+            StringBuilder below = new StringBuilder();
+            foreach (Transform c in t.children.ToArray()) ShowUI(c, depth + 1, below);
+            bool seen = sel != null || (graphic != null && graphic.color.a > 0.001f) || go.GetComponent<CanvasGroup>() != null;
+            if (seen || below.Length > 0) sb.AppendLine(line.ToString()).Append(below);
         }
 
         // ---- reset for the next test ----
