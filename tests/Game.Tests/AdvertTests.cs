@@ -85,8 +85,6 @@ namespace Game.Tests
         {
             StartGame();
             Assert.Single(Sent(FucIDType.GetAdvertURL));
-            // The request to the fixed advert address goes to a closed local port: nothing leaves the machine.
-            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
             Engine.Send("SDKTool(Instance)", "SDKCallBack", "{\"TypeID\":1,\"Data\":{\"FucId\":" + (int)FucIDType.GetAdvertURL + ",\"Code\":\"app=5\"}}");
             Assert.EndsWith("DownEvent?app=5", MediaTool.Instance.SDKUrl);
         }

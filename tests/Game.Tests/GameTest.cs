@@ -13,6 +13,8 @@ namespace Game.Tests
         protected GameTest()
         {
             Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game-tests-prefs.json"));
+            // Any http request (the fixed advert address) goes to a closed local port: nothing leaves the machine.
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
             Engine.Reset();
             MediaTool m = MediaTool.Instance;
             m.PlayIndex = 0; m.MainIndex = 0; m.IsSDKMask = false; m.SDKUrl = null; m.UrlModel = null;
