@@ -42,7 +42,6 @@ namespace UnityEngine
     public static class Application
     {
         public static void Quit() { Engine.QuitRequested = true; }
-        public static bool isMobilePlatform { get { return false; } }
     }
 
     public static class Debug
@@ -152,19 +151,15 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
         public float volume = 1;
-        public bool playOnAwake;
         [NonSerialized] bool playing;
         public bool isPlaying { get { return playing && isActiveAndEnabled; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {
             if (clip != null && !mute && isActiveAndEnabled) oneShots.Add(clip.name);
         }
     }
-
-    public class AudioListener : Behaviour { }
 
     public sealed class CanvasGroup : Behaviour
     {

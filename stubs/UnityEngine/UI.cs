@@ -93,18 +93,12 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
         public float fillAmount = 1;
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture2D texture;
     }
 
     public class Selectable : MonoBehaviour
