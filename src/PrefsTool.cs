@@ -528,8 +528,6 @@ public class PrefsTool
         //关掉
         for (int i = 1; i <= taskCount; i++)
         {
-            // SetTaskAwardId ignores taskId, so this loop rewrites one shared flag taskCount
-            // times.
             SetTaskAwardId(i, false, userId);
         }
         // Task date and id list are reset to their marker strings, matching what the getters
@@ -590,8 +588,7 @@ public class PrefsTool
     public static void SetTaskAwardId(int taskId, bool isAwardOver, int userId = 1001)
     {
         int i = isAwardOver == true ? 1 : 0;
-        // The key does not include taskId, so all tasks share one award flag.
-        string taskIsAwardName = string.Format("User" + userId.ToString() + "TaskIsAward");
+        string taskIsAwardName = string.Format("User" + userId.ToString() + "TaskIsAward" + taskId.ToString());
         PlayerPrefs.SetString(taskIsAwardName, i.ToString());
 
     }
@@ -601,8 +598,7 @@ public class PrefsTool
     /// </summary>
     public static string GetTaskAwardId(int taskId, int userId = 1001)
     {
-        string taskIsAwardName = string.Format("User" + userId.ToString() + "TaskIsAward");
-        // Reading creates the shared flag as "0" when missing.
+        string taskIsAwardName = string.Format("User" + userId.ToString() + "TaskIsAward" + taskId.ToString());
         if (!PlayerPrefs.HasKey(taskIsAwardName))
         {
             PlayerPrefs.SetString(taskIsAwardName, "0");

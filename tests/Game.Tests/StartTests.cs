@@ -179,6 +179,12 @@ namespace Game.Tests
             PrefsTool.SetPayCardIds(7);
             PrefsTool.SetPayCardIds(9);
             Assert.Equal("7|9", PrefsTool.GetPayCardIds());
+
+            PrefsTool.SetTaskAwardId(5, true);
+            Assert.Equal("0", PrefsTool.GetTaskAwardId(6));
+            Assert.Equal("1", PrefsTool.GetTaskAwardId(5));
+            PrefsTool.TaskClear();
+            Assert.Equal("0", PrefsTool.GetTaskAwardId(5));
         }
 
         [Fact]
