@@ -51,7 +51,7 @@ public class AdvertTool : UnityInstanceBase<AdvertTool>
             return;
         }
 
-        hTimer += 0.02f;
+        hTimer += Time.unscaledDeltaTime;
 
         if (hTimer >= timer)
         {

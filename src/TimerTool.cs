@@ -26,16 +26,15 @@ public class TimerTool : UnityInstanceBase<TimerTool>
     private void FixedUpdate()
     {
         float fdt = Time.fixedDeltaTime;
-        // Removing inside the forward loop skips the element after a finished timer until the next
-        // step; that timer just runs one step later.
         for (int i = 0; i < _timers.Count; i++)
         {
             Timer timer = _timers[i];
             if (timer.End)
             {
                 // A one-shot timer is removed the step after it fires, since End is set inside its
-                // own FixedUpdate.
+                // own FixedUpdate; the index steps back so the timer that shifts into it still runs.
                 _timers.Remove(timer);
+                i--;
             }
             else
             {
@@ -49,14 +48,13 @@ public class TimerTool : UnityInstanceBase<TimerTool>
     /// </summary>
     public void Remove(Action action)
     {
-        for (int i = 0; i < _timers.Count; i++)
+        for (int i = _timers.Count - 1; i >= 0; i--)
         {
             // Delegates match by target and method, so a fresh lambda with the same body will not
             // match.
             if (_timers[i].Action == action)
             {
-                // Forward removal skips the next element, so two adjacent timers with the same
-                // action may leave one behind.
+                // Walks backwards so removing a timer does not skip the one after it.
                 _timers.Remove(_timers[i]);
             }
         }

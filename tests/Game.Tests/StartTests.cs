@@ -190,7 +190,11 @@ namespace Game.Tests
         [Fact]
         public void TimerToolFiresOnceOrRepeats()
         {
-            int once = 0, repeat = 0;
+            int once = 0, repeat = 0, removed = 0;
+            System.Action shared = () => removed++;
+            TimerTool.Instance.Invoke(0.05f, shared);
+            TimerTool.Instance.Invoke(0.05f, shared);
+            TimerTool.Instance.Remove(shared);
             TimerTool.Instance.Invoke(0.05f, () => once++);
             TimerTool.Instance.Invoke(0.1f, () => repeat++, true);
             Engine.Run(0.04f);
@@ -198,6 +202,7 @@ namespace Game.Tests
             Engine.Run(1f);
             Assert.Equal(1, once);
             Assert.InRange(repeat, 9, 10);
+            Assert.Equal(0, removed);
         }
 
         [Fact]
